@@ -22,13 +22,13 @@ public class IncreaseCountLabel : MonoBehaviour {
 			// Progress is currentTime / playTime, so e.g. endValue 1000 over 2 seconds shows about
 			// 500 after 1 second; the loop keeps playTime above zero here.
 			value = (int)Mathf.Lerp (0.0f, endValue, currnetTime / playTime);
-			countLabel.text = value.ToString("#,###");
+			countLabel.text = value.ToString("#,##0");
 			currnetTime += Time.deltaTime;
 			yield return null;
 		}
 
 		// Set the exact end value after the loop, since the last lerped frame stops short of it.
-		countLabel.text = endValue.ToString("#,###");
+		countLabel.text = endValue.ToString("#,##0");
 
         if (null != endEventListener)
         {
