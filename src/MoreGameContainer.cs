@@ -56,7 +56,7 @@ public class MoreGameContainer : MonoBehaviour {
 
         for (int count = 0; count < indexArr.Length; count++ )
         {
-			GameObject	gb = NGUITools.AddChild(itemGrid.gameObject, moreGameItemContainerPrefab) as GameObject;
+			GameObject	gb = NGUITools.AddChild(itemGrid.gameObject, moreGameItemContainerPrefab);
 			// Each item reports clicks to this container's OnClose.
 			gb.GetComponent<MoreGameItemContainer>().SetItem(MoreGameManager.Instance.moreGamePackages[indexArr[count]],
                                                         this.gameObject,
