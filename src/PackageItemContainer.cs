@@ -43,7 +43,7 @@ public class PackageItemContainer : MonoBehaviour {
 		}
 
 		// A null, empty or "0.99 $" price falls back to the localized price string.
-		if(price == null || price == "0.99 $" || price == string.Empty || price == string.Empty)
+		if(price == null || price == "0.99 $" || price == string.Empty)
 		{
 		
 		this.priceInAppLabel.text = StringDatabase.GetString(packageData.localPrice);
