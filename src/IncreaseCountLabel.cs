@@ -14,16 +14,16 @@ public class IncreaseCountLabel : MonoBehaviour {
     //endFunction End 되었을 때 보낼 메시지명
 	public IEnumerator StartCounter(int endValue, float playTime, GameObject endEventListener = null, string endFunction = "")
 	{
-		float currnetTime = 0.0f;
+		float currentTime = 0.0f;
 		int value = 0;
 
-		while(currnetTime < playTime)
+		while(currentTime < playTime)
 		{
 			// Progress is currentTime / playTime, so e.g. endValue 1000 over 2 seconds shows about
 			// 500 after 1 second; the loop keeps playTime above zero here.
-			value = (int)Mathf.Lerp (0.0f, endValue, currnetTime / playTime);
+			value = (int)Mathf.Lerp (0.0f, endValue, currentTime / playTime);
 			countLabel.text = value.ToString("#,##0");
-			currnetTime += Time.deltaTime;
+			currentTime += Time.deltaTime;
 			yield return null;
 		}
 
